@@ -157,5 +157,6 @@ public class MothershipController : DestroyableEntity, CargoHoldListener, Damage
 	}
 
 	public void CauseWeaponDamage(WeaponHit weaponHit) {
+		UpdateDamage(weaponHit.Damage, Vector3.zero);
 	}
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Events.Direct;
 using Events.Direct.Args;
 
 public class Projectile : MonoBehaviour {
@@ -22,5 +23,17 @@ public class Projectile : MonoBehaviour {
     void Update()
     {
 
+    }
+
+    /// <summary>
+    /// Hands the shot's WeaponHit to what it hit.
+    /// </summary>
+    void OnCollisionEnter(Collision collision)
+    {
+        var receiver = collision.gameObject.GetComponent<DamageReceiver>();
+        if (receiver != null)
+        {
+            receiver.CauseWeaponDamage(WeaponHit);
+        }
     }
 }

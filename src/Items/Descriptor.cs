@@ -26,6 +26,11 @@ namespace Items
             Size = size;
         }
 
+        public void PickedUp()
+        {
+            // do nothing
+        }
+
         /// <summary>
         /// Descriptor does not override ToString, so a size of 5 prints as
         /// "Items.MineResourceDescriptor size: 5".

@@ -224,6 +224,7 @@ namespace Entity.Player {
 		}
 
 		public void CauseWeaponDamage(WeaponHit weaponHit) {
+			UpdateDamage(weaponHit.Damage, Vector3.zero);
 		}
 	}
 }

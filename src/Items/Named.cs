@@ -1,0 +1,7 @@
+namespace Items
+{
+    public interface Named
+    {
+        string Name { get; }
+    }
+}

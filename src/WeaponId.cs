@@ -1,0 +1,5 @@
+public enum WeaponId
+{
+    None,
+    CannonMarkez1
+}
