@@ -134,10 +134,12 @@ public static class MainScene {
 	/// Sets a private serialized field, as Unity's serializer does.
 	/// </summary>
 	private static void Set(object target, string field, object value) {
-		var type = target.GetType();
-		while(type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) == null) {
-			type = type.BaseType;
+		for(var type = target.GetType(); ; type = type.BaseType) {
+			FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+			if(info != null) {
+				info.SetValue(target, value);
+				return;
+			}
 		}
-		type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).SetValue(target, value);
 	}
 }

@@ -19,7 +19,7 @@ public class JobTests {
 		}
 	}
 
-	private static int Count(string name) {
+	internal static int Count(string name) {
 		return Engine.Objects.Count(go => go.name == name);
 	}
 

@@ -90,7 +90,7 @@ public class RuleTests {
 		host.Execute("fire");
 		host.Execute("frames 1");
 		host.Execute("fire");
-		Assert.Equal(2, Engine.Objects.Count(go => go.name == "Shot(Clone)"));
+		Assert.Equal(2, JobTests.Count("Shot(Clone)"));
 	}
 
 	[Fact]
