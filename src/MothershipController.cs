@@ -6,7 +6,7 @@ using Events.Direct;
 using Events.Direct.Args;
 
 /// <summary>
-/// Start reads this Rigidbody, and MoveShip fetches it each frame when moving.
+/// Start reads this Rigidbody, and MoveShip fetches it each physics step when moving.
 /// </summary>
 [RequireComponent(typeof(Rigidbody))]
 public class MothershipController : DestroyableEntity, CargoHoldListener, DamageReceiver {
@@ -57,10 +57,10 @@ public class MothershipController : DestroyableEntity, CargoHoldListener, Damage
 
 	// Update is called once per frame
 	void Update() {
-		MoveShip();
 	}
 
 	void FixedUpdate() {
+		MoveShip();
 	}
 
 	private void MoveShip() {
