@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine (not Unity): UnityEvents, the UI components, the scene manager,
-// and the EventSystems and UnityEditor namespaces that the game's using lines name.
+// Stand-in for the Unity engine (not Unity): UnityEvents, the UI components and the scene manager.
 using System;
 
 namespace UnityEngine.Events {
@@ -73,15 +72,5 @@ namespace UnityEngine.SceneManagement {
 		public static void LoadScene(string sceneName) {
 			Engine.sceneToLoad = sceneName;
 		}
-	}
-}
-
-namespace UnityEngine.EventSystems {
-	internal class Namespace {
-	}
-}
-
-namespace UnityEditor {
-	internal class Namespace {
 	}
 }

@@ -1,7 +1,5 @@
 using UnityEngine;
 using Events.Direct.Args;
-using UnityEngine.EventSystems;
-using Events;
 
 namespace Items.Weapons.Cannon
 {
