@@ -102,7 +102,6 @@ public class WeaponFactory : MonoBehaviour
     {
         // A WeaponFactory must have run Awake first, since the static instance is set there.
         GameObject prefab = instance.prefabMap[descriptor.Type];
-        GameObject go = Instantiate(prefab);
-        return go;
+        return Instantiate(prefab);
     }
 }

@@ -84,10 +84,7 @@ namespace Entity.Player {
 		void OnCollisionEnter(Collision collision) {
 			if(!destroyed) {
 				Debug.Log("on coll: " + gameObject + " collided: " + collision.gameObject);
-				GameObject collidedGo = collision.gameObject;
-#pragma warning disable 219, 168
-				var projectile = collidedGo.GetComponent<Projectile>();
-#pragma warning restore
+				var projectile = collision.gameObject.GetComponent<Projectile>();
 				// Projectile hits skip collision damage, so they never take hull here.
 				if(projectile != null) {
 					Debug.Log("!!!Projectile collide! " + projectile.WeaponHit);
@@ -127,7 +124,7 @@ namespace Entity.Player {
 				case PickupableType.MineResource:
 					if(pickupable is CargoStorable) {
 						var descriptorable = pickupable as Items.Descriptorable<Items.MineResourceDescriptor>;
-						CargoStorable cargo = descriptorable.GetDescriptor() as CargoStorable;
+						CargoStorable cargo = descriptorable.GetDescriptor();
 						if(cargoHold.CanStore(cargo)) {
 							pickedUp = cargoHold.Store(cargo);
 							UpdateCargoCapacityText();

@@ -42,7 +42,7 @@ namespace Events.Actions {
 				wasTriggered = true;
 				
 				// instantiate explosion
-				detonatorExplosion = Instantiate(explosionPrefab, transform.position, Quaternion.identity) as GameObject;
+				detonatorExplosion = Instantiate(explosionPrefab, transform.position, Quaternion.identity);
 				// The prefab needs a DetonatorFireball; without it Update never moves the
 				// explosion.
 				detonatorComponent = detonatorExplosion.GetComponent<DetonatorFireball>();

@@ -63,8 +63,7 @@ namespace Items.Weapons.Cannon
         {
             if (this.checkAndUpdateFire())
             {
-                Quaternion rotation = projectileSpawnPoint.rotation;
-                GameObject shotInstance = this.InstatiateShot(projectileSpawnPoint.position, rotation);
+                GameObject shotInstance = this.InstatiateShot(projectileSpawnPoint.position, projectileSpawnPoint.rotation);
                 CreateProjectile(shotInstance);
                 GetComponent<AudioSource>().Play();
             }
@@ -131,7 +130,7 @@ namespace Items.Weapons.Cannon
 
         protected GameObject InstatiateShot(Vector3 position, Quaternion rotation)
         {
-            var shotInstance = Instantiate(shotPrefab, position, rotation) as GameObject;
+            var shotInstance = Instantiate(shotPrefab, position, rotation);
             ObjectUtils.SetParentForShot(shotInstance);
             return shotInstance;
         }

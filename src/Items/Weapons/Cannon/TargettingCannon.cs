@@ -131,11 +131,10 @@ namespace Items.Weapons.Cannon
 
         private static Vector3 CalculateLead(Rigidbody target, Vector3 startPosition, Vector3 targetVelocity, float projectileSpeed)
         {
-            Vector3 currentTargetVelocity = targetVelocity;
             Vector3 relativePosition = target.position - startPosition;
 
-            float a = currentTargetVelocity.sqrMagnitude - projectileSpeed * projectileSpeed;
-            float b = 2 * Vector3.Dot(relativePosition, currentTargetVelocity);
+            float a = targetVelocity.sqrMagnitude - projectileSpeed * projectileSpeed;
+            float b = 2 * Vector3.Dot(relativePosition, targetVelocity);
             float c = relativePosition.sqrMagnitude;
 
             if (a >= 0.0f)
@@ -150,8 +149,7 @@ namespace Items.Weapons.Cannon
 
             float predictionTime = time1 < 0.0f ? time2 : time1;
 
-            Vector3 leadTargetPosition = target.position + currentTargetVelocity * predictionTime;
-            return leadTargetPosition;
+            return target.position + targetVelocity * predictionTime;
         }
     }
 }
