@@ -47,7 +47,7 @@ namespace Events.Actions {
 				// explosion.
 				detonatorComponent = detonatorExplosion.GetComponent<DetonatorFireball>();
 				// set position start values so that the explosion's position can be adjusted slowly if this is needed (i.e.if the player moves towards it)
-				explosionMoveToVelocity = detonatorExplosion.transform.position + new Vector3(1, 1, 1);
+				explosionMoveToVelocity = detonatorExplosion.transform.position + Vector3.one;
 
 				// Splash is applied before this object is destroyed, so the sphere is centred on
 				// where it was.
