@@ -31,17 +31,17 @@ public class PlayerStatusPanel : MonoBehaviour {
         this.hullSlider.maxValue = maxHealth;
     }
 
-    public void SetCargoUsed(int text)
+    public void SetCargoUsed(int used)
     {
-        this.txtCargoCapacity.text = text.ToString();
+        this.txtCargoCapacity.text = used.ToString();
     }
 
     /// <summary>
     /// Together with SetCargoUsed, values 12 and 40 read as "12" and "/ 40".
     /// </summary>
-    public void SetCargoCapacity(int text)
+    public void SetCargoCapacity(int capacity)
     {
-        this.txtCargoCapacityTotal.text = "/ " + text;
+        this.txtCargoCapacityTotal.text = "/ " + capacity;
     }
 
     public void StartProgress(float timeToFinish) 

@@ -27,7 +27,7 @@ namespace Events.Actions {
 
 		private GameObject detonatorExplosion;
 		private DetonatorComponent detonatorComponent; // the main script of the explosion prefab, so that we can access it's parameters
-		private Vector3 explosionMoveToVelocity; // used to adjust the position of the explosion (so that we can move it towards the player if he shoots it)
+		private Vector3 explosionMoveToPosition; // used to adjust the position of the explosion (so that we can move it towards the player if he shoots it)
 
 		internal override void OnTrigger(object sender, System.EventArgs e) {
 			// wasTriggered makes the explosion happen only once, even if more collisions arrive
@@ -47,7 +47,7 @@ namespace Events.Actions {
 				// explosion.
 				detonatorComponent = detonatorExplosion.GetComponent<DetonatorFireball>();
 				// set position start values so that the explosion's position can be adjusted slowly if this is needed (i.e.if the player moves towards it)
-				explosionMoveToVelocity = detonatorExplosion.transform.position + Vector3.one;
+				explosionMoveToPosition = detonatorExplosion.transform.position + Vector3.one;
 
 				// Splash is applied before this object is destroyed, so the sphere is centred on
 				// where it was.
@@ -63,7 +63,7 @@ namespace Events.Actions {
 		internal override void Update() {
 			if(wasTriggered && detonatorExplosion && detonatorComponent) {
 				// ADJUST THE POSITION OF THE EXPLOSION
-				detonatorExplosion.transform.position = Vector3.Lerp(detonatorExplosion.transform.position, explosionMoveToVelocity, Time.deltaTime);
+				detonatorExplosion.transform.position = Vector3.Lerp(detonatorExplosion.transform.position, explosionMoveToPosition, Time.deltaTime);
 			}
 		}
 
