@@ -4,10 +4,6 @@ using Events.Direct.Args;
 
 public class Projectile : MonoBehaviour {
 
-    public Projectile()
-    {
-    }
-
     public float Speed { get; set; }
     public WeaponHit WeaponHit { get; set; }
 

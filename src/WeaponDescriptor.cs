@@ -11,7 +11,7 @@ public class WeaponDescriptor : Items.Descriptor, CargoStorable, Pickupable
     {
         get
         {
-            return global::PickupableType.Weapon;
+            return PickupableType.Weapon;
         }
     }
 

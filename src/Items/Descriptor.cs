@@ -9,7 +9,7 @@ namespace Items
 
     }
 
-    public partial class MineResourceDescriptor : Descriptor, CargoStorable, Pickupable
+    public class MineResourceDescriptor : Descriptor, CargoStorable, Pickupable
     {
         public int Size { get; private set; }
 
@@ -17,7 +17,7 @@ namespace Items
         {
             get
             {
-                return global::PickupableType.MineResource;
+                return PickupableType.MineResource;
             }
         }
 
